@@ -22,9 +22,9 @@ public class DiscountPanelScript : MonoBehaviour {
         planeOffer = offerPlane;
         // The sprite name must match the plane enum's name.
         planeImage.spriteId = planeImage.GetSpriteIdByName(planeOffer.ToString());
-        // With an unlock price of 2000 and discountPercentage 25, the stored price is 2000 × 25 /
-        // 100 = 500.
-        discounted_Price = Constant.getPlaneUnlockPrice(planeOffer) * discountPercentage/100f;
+        // With an unlock price of 2000 and discountPercentage 25, the stored price is 2000 × (100 - 25)
+        // / 100 = 1500.
+        discounted_Price = Constant.getPlaneUnlockPrice(planeOffer) * (100 - discountPercentage)/100f;
         discounctedPrice.text = discounted_Price.ToString();
         disounctValue.text = discountPercentage + "%";
     }

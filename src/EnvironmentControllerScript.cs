@@ -122,7 +122,7 @@ public class EnvironmentControllerScript : MonoBehaviour
 
 	/// <summary>
 	/// Fired by EnvironmentItem each time a patch picks a new layout, with that layout's spawn
-	/// points; episode 4 spawns nothing.
+	/// points; episode 4 spawns no ground units.
 	/// </summary>
 	public void onEnvironmentCreated(List<GameObject> pointList)
 	{
@@ -139,6 +139,8 @@ public class EnvironmentControllerScript : MonoBehaviour
 			case 5:SpawnGroundUnits(Constant.Theater.LAND,pointList);
 			break;
 		}
+		if(Carrier1Prefab!=null&&Carrier2Prefab!=null) spawnCarrier(pointList);
+		if(TowerPrefab!=null) spawnTower(pointList);
 
 		SlotCount= 0;
 
@@ -173,6 +175,10 @@ public class EnvironmentControllerScript : MonoBehaviour
 
 			if((bool)pointDef)
 			{
+				GameObject unit	= ObjectPool.Spawn<EnemyScript>(def.enemyPrefab).gameObject;
+				unit.transform.parent=pointDef.transform;
+				unit.transform.localPosition=new Vector3(0,0,-1);
+				Constant.GroundEnemyCount++;
 			}
 		}
 		return true;

@@ -7,9 +7,9 @@ public class FadeInAllSprites : MonoBehaviour {
 	private float offset = 1;
 	
 	void Start () {
-		// Alpha starts above 1, so Update disables this on its first frame; only the alpha is
+		// Alpha starts at 0 and rises until Update disables this past 1; only the alpha is
 		// applied to the sprites.
-		color = new Color(255, 255, 255, 255);
+		color = new Color(1, 1, 1, 0);
 	}
 	
 	// Update is called once per frame

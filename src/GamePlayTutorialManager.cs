@@ -88,6 +88,7 @@ public class GamePlayTutorialManager : MonoBehaviour {
 		{
 			GAEventLogger.AppendAndLogEvent (ref GAEventLogger.TutorialFlow, "BombDrop", "Splash");
 			IsComingFromTutorial = true;
+			PlayerPreferenceManager.SetHasBeenThroughGamePlayTutorial();
 			// The tutorial ends by showing the win screen with the tutorial reward values and zero
 			// for the three middle counts.
 			_UIManager.GotoFailComplete(RewardSystem.GetInstance().GetMissionScore(true), 0, 0, 0, RewardSystem.GetInstance().GetXPReward(true), RewardSystem.GetInstance().GetGoldReward(true), RewardSystem.GetInstance().GetCashReward(true), global::FailCompleteUIManager.WinFailContext.WIN);

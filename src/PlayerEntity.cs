@@ -215,10 +215,9 @@ public class PlayerEntity : Entity {
 		else {
 			foreach(var machine in DynamicWeapons)
 				{
-					// The list is not cleared after destroying, so it keeps the destroyed
-					// references alongside the new ones.
 					Destroy(machine);
 				}
+			DynamicWeapons.Clear();
 		}
 		
 		StoreUIManager.StoreHeliType selectedHeli = heli;
@@ -275,8 +274,6 @@ public class PlayerEntity : Entity {
 				DynamicWeapons.Add(rocket);
 			}
 			
-			// Anything not BOMB here, NONE included, takes the rocket branch and needs
-			// rocketSprite.
 			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.BOMB){
 				int i=1;
 				GameObject bomb = Instantiate( bombSprite, Apache_BombExtraSlot[i].transform.position, Apache_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -285,7 +282,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else {
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE){
 				int i= 1;
 				GameObject rocket = Instantiate(rocketSprite,Apache_MissleExtraSlot[i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[3];
@@ -305,7 +302,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else {
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT3) == WorkshopUIManager.ExtraSlot.MISSLE){
 				int i=2;
 				GameObject rocket = Instantiate(rocketSprite,Apache_MissleExtraSlot[i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[3];
@@ -324,7 +321,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else{
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT4) == WorkshopUIManager.ExtraSlot.MISSLE){
 				int i=3;
 				GameObject rocket = Instantiate(rocketSprite,Apache_MissleExtraSlot[i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[3];
@@ -380,7 +377,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else {
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE){
 				int i= 1;
 				GameObject rocket = Instantiate(rocketSprite, Kawasaki_MissleExtraSlot[i].transform.position, Kawasaki_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[1];
@@ -437,7 +434,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else {
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE){
 				int i= 1;
 				GameObject rocket = Instantiate(rocketSprite,Hind_MissleExtraSlot[i].transform.position, Hind_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[2];
@@ -454,10 +451,8 @@ public class PlayerEntity : Entity {
 				if(PlayerPreferenceManager.GetSelectedRocket()==WorkshopUIManager.RocketType.NONE)	break;
 				GameObject rocket = Instantiate(rocketSprite,LittleBird_RegularSlot[i].transform.position, LittleBird_RegularSlot[i].transform.rotation) as GameObject;
 				
-				// Unlike the other helicopters, scale is set before parenting, so it is applied in
-				// world space.
-				rocket.transform.localScale= LittleBird_RegularSlot[i].transform.localScale;
 				rocket.transform.parent = HeliParent[0];
+				rocket.transform.localScale= LittleBird_RegularSlot[i].transform.localScale;
 
 				rocket.transform.FindChild("Fire Spray").gameObject.SetActive(false);
 				DynamicWeapons.Add(rocket);
@@ -484,6 +479,11 @@ public class PlayerEntity : Entity {
 			}
 			bombFired++;
 			Constant.getSoundManager().playSound(Constant.Sounds.FIRE3);
+			if(!isFlashing)
+			{
+				isFlashing = true;
+				StartCoroutine(bombFlash());
+			}
 		}
 	}
 	

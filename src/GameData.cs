@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameData
+{
+    public class Scene
+    {
+        public const string Arsenal = "Arsenal";
+    }
+}
