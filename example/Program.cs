@@ -137,7 +137,9 @@ static class Program
         tutorial._UIManager.FailComplete = win;
 
         // The frame loop, with a player at the controls.
-        HashSet<PlayerBullet> fired = new HashSet<PlayerBullet>();
+        // A rocket counts as fired when it appears in flight (pooled rockets come back).
+        HashSet<PlayerBullet> flying = new HashSet<PlayerBullet>();
+        int fired = 0;
         bool wentLeft = false, holding = false;
         float bombAt = 0;
         for (int frame = 1; frame <= 6000 && !results.activeSelf; frame++)
@@ -151,7 +153,7 @@ static class Program
             }
             else if (enemies.Length > 0)
                 goal = enemies.OrderBy(e => Mathf.Abs(e.transform.position.x - x)).First().transform.position.x;
-            if (!tutorial.HasBeenThroughMissleTutorial && rocketButton.activeSelf && !holding)
+            if (tutorial.HasBeenThroughJoyStickTutorial && !tutorial.HasBeenThroughMissleTutorial && rocketButton.activeSelf && !holding)
             {
                 rockets.Down();
                 holding = true;
@@ -168,12 +170,12 @@ static class Program
             }
             Input.SetAxis("Horizontal", Mathf.Abs(goal - x) > 4 ? Mathf.Sign(goal - x) : 0);
             Engine.Step();
-            foreach (PlayerBullet shot in Object.FindObjectsOfType<PlayerBullet>())
-                if (shot.transform.parent == null)
-                    fired.Add(shot);
+            PlayerBullet[] shots = Object.FindObjectsOfType<PlayerBullet>().Where(b => b.transform.parent == null).ToArray();
+            fired += shots.Count(b => !flying.Contains(b));
+            flying = new HashSet<PlayerBullet>(shots);
             if (frame % 50 == 0 || results.activeSelf)
                 System.Console.WriteLine("{0,3:0}s heli ({1:0},{2:0})  rockets fired {3,2}  enemies' health [{4}]  stage: {5,-8} score {6,3}  {7}",
-                    Time.time, player.transform.position.x, player.transform.position.y, fired.Count,
+                    Time.time, player.transform.position.x, player.transform.position.y, fired,
                     string.Join(" ", Object.FindObjectsOfType<EnemyScript>().Select(e => e.CurrentHealth.ToString("0"))),
                     tutorial.HasBeenThroughBombTutorial ? "done" : tutorial.HasBeenThroughMissleTutorial ? "bomb" : tutorial.HasBeenThroughJoyStickTutorial ? "rocket" : "joystick",
                     Scorecard.GetInstance().GetScore(), tutorial.TutorialBox.activeSelf ? tutorial.TutorialStatement.text.Replace("\n", " ") : "");

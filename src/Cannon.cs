@@ -5,10 +5,10 @@ using UnityEngine;
 /// Primary gun: enemy guns, and the player's rocket pods and missile slots. While enabled and
 /// isTriggerOn it fires numberOfBullets pooled bulletPrefab shots every rateOfFire seconds. The
 /// loop checks isTriggerOn every frame, so triggerOn/triggerOff and a direct write of isTriggerOn
-/// (GunRotationScript) switch it alike, and repeated triggerOn calls change nothing. AIM_AND_SHOOT
-/// fires straight at the target, FOLLOW fires homing shots at it; the target is the "enemy"-tagged
-/// object for the player's cannons (isFiredByPlayer), else the player; with no target the shots
-/// fly at angleOfFire. After clipSize shots (0: no clip) it reloads for reloadTime seconds and
+/// (GunRotationScript) switch it alike, and repeated triggerOn calls change nothing. STRAIGHT (the
+/// default) fires at angleOfFire, AIM_AND_SHOOT straight at the target, FOLLOW homing shots at it;
+/// the target is the "enemy"-tagged object for the player's cannons (isFiredByPlayer), else the
+/// player; with no target the shots fly at angleOfFire. After clipSize shots (0: no clip) it reloads for reloadTime seconds and
 /// raises OnReloading. The first shot of a volley is a bulletPrefab, the others bulletPrefabS
 /// (bulletPrefab when unset). A laser prefab makes one beam that stays on the gun while the trigger is on.
 /// </summary>
@@ -23,7 +23,7 @@ public class Cannon : MonoBehaviour
     public PlayerBullet laserInstace = null;
     public bool isTriggerOn = false;
     public bool isFiredByPlayer = true;
-    public Constant.Bullet_Pattern mBulletPattern = Constant.Bullet_Pattern.AIM_AND_SHOOT;
+    public Constant.Bullet_Pattern mBulletPattern;
     public float angleOfFire = 90;
     public float bulletSpeed = 10;
     public float followShotTolerance = 2f;
@@ -106,7 +106,7 @@ public class Cannon : MonoBehaviour
             {
                 bullet.startFollowShot(target, bulletSpeed, followShotTolerance);
             }
-            else if (target != null)
+            else if (target != null && mBulletPattern == Constant.Bullet_Pattern.AIM_AND_SHOOT)
             {
                 bullet.setAngleAndShoot(bulletSpeed, Constant.getAngle(target.transform.position, position) * Mathf.Rad2Deg);
             }

@@ -32,7 +32,7 @@ public static class Constant
         public const string BULLET_FACTORY = "BulletFactory";
     }
 
-    public enum Bullet_Pattern { AIM_AND_SHOOT, FOLLOW }
+    public enum Bullet_Pattern { STRAIGHT, AIM_AND_SHOOT, FOLLOW }
 
     public enum Sounds { FIRE1, FIRE3, FIRELAZER, PLAYERHIT }
 

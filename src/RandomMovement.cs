@@ -14,6 +14,10 @@ public class RandomMovement : MonoBehaviour
     public float delay;
     public bool startFromFirstPoint;
     public bool useSourceAsPath;
+    /// <summary>
+    /// Set by PlayerLevelEndingAnimation; this mover reports nothing per frame, so there is no
+    /// callback for it to override.
+    /// </summary>
     public bool overrideUpdateCallBack;
 
     void Start()
@@ -31,13 +35,14 @@ public class RandomMovement : MonoBehaviour
             transform.position = points.GetChild(0).position;
             next = 1;
         }
+        int legs = points.childCount - next;
         while(!useSourceAsPath || next < points.childCount)
         {
             Vector3 from = transform.position;
             Transform target = points.GetChild(useSourceAsPath ? next : Random.Range(0, points.childCount));
             for(float t = 0; t < 1; )
             {
-                t += Time.deltaTime / (useSourceAsPath ? time / (points.childCount - 1) : time);
+                t += Time.deltaTime / (useSourceAsPath ? time / legs : time);
                 transform.position = Vector3.Lerp(from, target.position, t);
                 yield return null;
             }

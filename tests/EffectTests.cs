@@ -76,6 +76,7 @@ public class EffectTests : SceneTest
     public void APausePanelMarksThePauseShown()
     {
         UIManagerComponent panel = Make<PauseCallbacks>("pause").gameObject.AddComponent<UIManagerComponent>();
+        Time.timeScale = 0;
         panel.OnAppear();
         Assert.True(Constant.IsShowingPause);
         Assert.Equal(Constant.GAME_TIMESCALE, Time.timeScale);

@@ -64,10 +64,14 @@ public class TutorialTests : SceneTest
         Assert.True(rig.RocketButton.activeSelf);
 
         FireCannonsOnButtonPress rockets = rig.RocketButton.GetComponent<FireCannonsOnButtonPress>();
-        rockets.Down();
-        for (int i = 0; i < 500 && GameObject.FindGameObjectsWithTag("enemy").Length > 0; i++)
-            Engine.Step();
-        rockets.Up();
+        foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("enemy"))
+        {
+            FlyTo(rig, enemy.transform.position.x);
+            rockets.Down();
+            for (int i = 0; i < 300 && enemy != null; i++)
+                Engine.Step();
+            rockets.Up();
+        }
         Assert.True(t.HasBeenThroughRefillTutorial);
         Engine.Step(15);
         Assert.True(t.BombButton.activeSelf);

@@ -267,6 +267,7 @@ public class WeaponTests : SceneTest
         player.transform.position = new Vector3(240, 100, 0);
         Cannon gun = Pod("Turret", new Vector3(240, 500, 0), 0);
         gun.isFiredByPlayer = false;
+        gun.mBulletPattern = Constant.Bullet_Pattern.AIM_AND_SHOOT;
         gun.gameObject.AddComponent<GunRotationScript>();
 
         Engine.Step(20);
