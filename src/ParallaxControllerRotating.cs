@@ -1,15 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A level's background that turns slowly around its centre while the level plays (degrees per
-/// second about z).
+/// The tutorial level's parallax background; the tutorial switches it on when it starts.
 /// </summary>
 public class ParallaxControllerRotating : MonoBehaviour
 {
-    public float RotationSpeed = 2f;
-
-    void Update()
-    {
-        transform.Rotate(0, 0, RotationSpeed * Time.deltaTime);
-    }
 }

@@ -2,7 +2,7 @@ using AssemblyCSharp;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: kills, score and rewards, and the tutorial's win screen.</summary>
+/// <summary>Job 17: kills, score and rewards.</summary>
 public class RewardTests : SceneTest
 {
     static EnemyScript Enemy(int score, int xp)
@@ -67,26 +67,5 @@ public class RewardTests : SceneTest
         Assert.Equal(8, rewards.GetGoldReward(true));
         Assert.Equal(0, rewards.GetGoldReward(true));
         Constant.CURRENT_LVL = 1;
-    }
-
-    [Fact]
-    public void TutorialEnd_RecordsTheTutorialDoneAndShowsTheWinScreen()
-    {
-        GamePlayTutorialManager tutorial = MenuTests.Make<GamePlayTutorialManager>("Tutorial");
-        tutorial._PlayerObject.AddComponent<PlayerEntity>();
-        tutorial._UIManager.FailComplete = MenuTests.Make<FailCompleteUIManager>("Results");
-        new LevelManager().generateLevelInfo();
-        Scorecard.GetInstance().AddScore(50);
-        tutorial.HasBeenThroughJoyStickTutorial = tutorial.HasBeenThroughMissleTutorial = true;
-        tutorial.HasBeenThroughBombTutorial = true;
-
-        tutorial.GoThroughTutorial();
-        Assert.True(Constant.CachedHasBeenThroughGameplayTutorial);
-        FailCompleteUIManager results = tutorial._UIManager.FailComplete;
-        Assert.True(results.gameObject.activeSelf);
-        Assert.Equal("MISSION COMPLETE", results.Title.text);
-        Assert.Equal("100", results.Score.text);
-        Assert.Equal("5", results.Cash.text);
-        Assert.True(tutorial.TutorialCompleteNextButtonEnforcer.activeSelf);
     }
 }

@@ -57,7 +57,7 @@ public class WeaponTests : SceneTest
         light.transform.parent = root.transform;
         light.AddComponent<Light>().intensity = 0.2f;
         GameObject bomb = Engine.Prefab("Bomb");
-        bomb.AddComponent<BoxCollider>();
+        bomb.AddComponent<Collider>();
         bomb.AddComponent<BombScript>();
         PlayerEntity player = new GameObject("Heli").AddComponent<PlayerEntity>();
         // Only its bomb bay and pickups are used here, so its Start (heli setup) stays off.

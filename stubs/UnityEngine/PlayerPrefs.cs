@@ -7,11 +7,6 @@ namespace UnityEngine
     {
         internal static Dictionary<string, object> values = new Dictionary<string, object>();
 
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
         public static int GetInt(string key, int defaultValue = 0)
         {
             object v;
@@ -24,14 +19,7 @@ namespace UnityEngine
             return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
 
-        public static string GetString(string key, string defaultValue = "")
-        {
-            object v;
-            return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
-        }
-
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
-        public static void SetString(string key, string value) { values[key] = value; }
     }
 }
