@@ -47,7 +47,7 @@ public class DeathAnimation : MonoBehaviour {
 		collider.enabled = true;
 		transform.tag = "enemy";
 		
-		Cannon[] cannons	=	gameObject.GetComponentsInChildren<Cannon>();
+		Cannon[] cannons	=	gameObject.GetComponentsInChildren<Cannon>(true);
 		foreach(Cannon cannon in cannons)
 		{
 			if(cannon != null)

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// An enemy's health and kill rewards. Player bullets and bomb blasts lower CurrentHealth; at none
-/// left its DeathAnimation runs once and its blast shows, and DEATH_TIME later the enemy goes: back
-/// to its pool when it was spawned from one, destroyed otherwise.
+/// left its DeathAnimation runs once and its blast shows, and DEATH_TIME later the death is undone
+/// and the enemy goes: back to its pool when it was spawned from one, destroyed otherwise.
 /// </summary>
 public class EnemyScript : MonoBehaviour
 {
@@ -56,11 +56,19 @@ public class EnemyScript : MonoBehaviour
         GetComponent<DeathAnimation>().AnimateDeath();
         if (deathAnimation != null)
             deathAnimation.gameObject.SetActive(true);
-        Invoke("AnimationEnded", DEATH_TIME);
+        Invoke("DeathAnimationEnded", DEATH_TIME);
     }
 
     /// <summary>
-    /// The end of the death animation (also sent by DeathAnimation): the enemy leaves play.
+    /// DeathAnimation undoes the death for a later reuse, then sends AnimationEnded.
+    /// </summary>
+    void DeathAnimationEnded()
+    {
+        SendMessage("OnAnimationEnded");
+    }
+
+    /// <summary>
+    /// The end of the death animation: the enemy leaves play.
     /// </summary>
     public void AnimationEnded()
     {

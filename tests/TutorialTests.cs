@@ -91,6 +91,7 @@ public class TutorialTests : SceneTest
     public void Enemy_HurtOnlyByPlayerShotsDiesOnceThenGoesBackToItsPool()
     {
         EnemyScript prefab = Enemy("Drone", 100).GetComponent<EnemyScript>();
+        Rig.Go("Gun", prefab.gameObject).AddComponent<Cannon>();
         ObjectPool.CreatePool(prefab);
         EnemyScript enemy = ObjectPool.Spawn(prefab, new Vector3(100, 100, 0));
         AssemblyCSharp.Scorecard.StartNewMission();
@@ -111,5 +112,7 @@ public class TutorialTests : SceneTest
         Assert.False(enemy.gameObject.activeSelf);
         Assert.Same(enemy, ObjectPool.Spawn(prefab, Vector3.zero));
         Assert.Equal(100, enemy.CurrentHealth);
+        Assert.Equal("enemy", enemy.tag);
+        Assert.True(enemy.collider.enabled && enemy.GetComponentInChildren<Cannon>() != null);
     }
 }

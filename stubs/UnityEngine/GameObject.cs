@@ -89,12 +89,12 @@ namespace UnityEngine
             return default(T);
         }
 
-        /// <summary>This object's and its active children's, depth first (inactive children are skipped, as in Unity).</summary>
-        public T[] GetComponentsInChildren<T>()
+        /// <summary>This object's and its children's, depth first (inactive children only when asked for, as in Unity).</summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> found = new List<T>();
             foreach (Transform child in t.Tree())
-                if (child == t || child.gameObject.activeInHierarchy)
+                if (includeInactive || child == t || child.gameObject.activeInHierarchy)
                     found.AddRange(child.gameObject.GetComponents<T>());
             return found.ToArray();
         }
