@@ -180,7 +180,8 @@ static class Program
                     tutorial.HasBeenThroughBombTutorial ? "done" : tutorial.HasBeenThroughMissleTutorial ? "bomb" : tutorial.HasBeenThroughJoyStickTutorial ? "rocket" : "joystick",
                     Scorecard.GetInstance().GetScore(), tutorial.TutorialBox.activeSelf ? tutorial.TutorialStatement.text.Replace("\n", " ") : "");
         }
-        System.Console.WriteLine("{0}: mission score {1}, XP {2}, gold {3}, cash {4}; tutorial stored as done: {5}",
-            win.Title.text, win.Score.text, win.XP.text, win.Gold.text, win.Cash.text, PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial());
+        System.Console.WriteLine("{0}: mission score {1}, XP {2}, gold {3}, cash {4}; stored gold {5}, cash {6}; tutorial stored as done: {7}",
+            win.Title.text, win.Score.text, win.XP.text, win.Gold.text, win.Cash.text, PlayerPreferenceManager.GetGold(),
+            PlayerPreferenceManager.GetCash(), PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial());
     }
 }

@@ -2,12 +2,32 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// Base of the level bosses: once the player has flown off after the boss's death, the level's
-/// results are shown as a win with the mission's rewards.
+/// Base of the level bosses: once every part under the boss is destroyed, the player flies off
+/// (PlayerLevelEndingAnimation), and then the level's results are shown as a win with the
+/// mission's rewards.
 /// </summary>
 public class BaseBossScript : MonoBehaviour
 {
     public UIManager _UIManager;
+
+    private int partsDestroyed = 0;
+
+    void OnEnable()
+    {
+        TankPartCollision.onPartDestroyedEvent += OnPartDestroyed;
+    }
+
+    void OnDisable()
+    {
+        TankPartCollision.onPartDestroyedEvent -= OnPartDestroyed;
+    }
+
+    void OnPartDestroyed()
+    {
+        if (++partsDestroyed < gameObject.GetComponentsInChildren<TankPartCollision>(true).Length)
+            return;
+        GameObject.FindGameObjectWithTag(Constant.TAG_PLAYER).GetComponent<PlayerLevelEndingAnimation>().playAnimation(this);
+    }
 
     public void showLevelCompleteDialoge()
     {

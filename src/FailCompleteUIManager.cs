@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The mission result screen: won or failed, the mission score, three counts and the rewards.
+/// The mission result screen: won or failed, the mission score, three counts and the rewards,
+/// which are paid into the player's store as they are shown.
 /// </summary>
 public class FailCompleteUIManager : UIManagerComponent
 {
@@ -26,5 +27,8 @@ public class FailCompleteUIManager : UIManagerComponent
         XP.text = xp.ToString();
         Gold.text = gold.ToString();
         Cash.text = cash.ToString();
+        PlayerPreferenceManager.AddXP(xp);
+        PlayerPreferenceManager.AddGold(gold);
+        PlayerPreferenceManager.AddCash(cash);
     }
 }

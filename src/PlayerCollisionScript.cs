@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's health and shield: damage wears the shield down first, then health. Coins
-/// captured during the level are kept here and saved when the level ends.
+/// The player's health and shield: damage wears the shield down first, then health, and enemy
+/// shots deal their damage on contact. Coins captured during the level are kept here and saved
+/// when the level ends.
 /// </summary>
 public class PlayerCollisionScript : MonoBehaviour
 {
@@ -11,6 +12,17 @@ public class PlayerCollisionScript : MonoBehaviour
     public float maxShield = 100;
     public float shield = 0;
     public int capturedCoins = 0;
+
+    void OnTriggerEnter(Collider colObject)
+    {
+        PlayerBullet bullet = colObject.gameObject.GetComponent<PlayerBullet>();
+        if (bullet == null || bullet.isPlayerBullet)
+            return;
+        damagePlayer((int)bullet.DAMAGE);
+        Constant.getSoundManager().playSound(Constant.Sounds.PLAYERHIT);
+        if (!bullet.isLaser)
+            bullet.Recycle();
+    }
 
     public void damagePlayer(int damage)
     {

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's input switch on "Root": disabling it turns off every control it lists (joystick
-/// movement, fire buttons), so the player no longer steers or fires.
+/// movement, fire buttons, whose held cannons are released), so the player no longer steers or
+/// fires.
 /// </summary>
 public class PlayerControlScript : MonoBehaviour
 {
@@ -13,6 +14,8 @@ public class PlayerControlScript : MonoBehaviour
         foreach (Behaviour control in controls)
         {
             control.enabled = false;
+            if (control is FireCannonsOnButtonPress)
+                ((FireCannonsOnButtonPress)control).Up();
         }
     }
 }

@@ -88,6 +88,13 @@ public class PlayerPreferenceManager
         return PlayerPrefs.GetInt("XP", 0) / (float)(XP_PER_LEVEL * GetCurrentLevel());
     }
 
+    public static void AddXP(int delta)
+    {
+        PlayerPrefs.SetInt("XP", PlayerPrefs.GetInt("XP", 0) + delta);
+        if(OnXPChanged != null)
+            OnXPChanged(GetPercentageLevelUpBar());
+    }
+
     public static void ResetCurrentXP()
     {
         PlayerPrefs.SetInt("XP", 0);

@@ -36,6 +36,11 @@ public class PreferenceManager
         return PlayerPrefs.GetInt("SelectedWeapon", (int)Constant.Player_Secondary_Weapon_Type.None);
     }
 
+    public static void SetSelectedWeapon(Constant.Player_Secondary_Weapon_Type weapon)
+    {
+        PlayerPrefs.SetInt("SelectedWeapon", (int)weapon);
+    }
+
     public static int GetWeaponBought(Constant.Player_Secondary_Weapon_Type weapon)
     {
         return PlayerPrefs.GetInt("WeaponBought" + weapon, 0);

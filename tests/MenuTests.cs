@@ -47,13 +47,12 @@ public class MenuTests : SceneTest
     [Fact]
     public void TopBar_ShowsStoreChangesAndLevelsUpWhenTheBarFills()
     {
-        PlayerPrefs.SetInt("XP", 100);
         PlayerPrefs.SetFloat("Fuel", 40f);
         TopbarUIManager bar = Make<TopbarUIManager>("TopBar");
         bar.OnAppear();
         Assert.Equal("1", bar.Level.text);
 
-        PreferenceManager.addCash(250);
+        Make<FailCompleteUIManager>("Results").SetResults(0, 0, 0, 0, 100, 0, 250, FailCompleteUIManager.WinFailContext.WIN);
         PreferenceManager.addCoins(7);
         Assert.Equal("250", bar.Cash.text);
         Assert.Equal("7", bar.Coin.text);
@@ -163,6 +162,9 @@ public class MenuTests : SceneTest
         Assert.True(gun.isTriggerOn);
         Assert.True(arsenal.Buy.activeSelf);
         Assert.Equal("1500", arsenal.PriceText.text);
+        arsenal.arsenalHAndler.secondarySelectionHandler = arsenal;
+        arsenal.arsenalHAndler.OnSelectButtonPressed();
+        Assert.Equal(Constant.Player_Secondary_Weapon_Type.None, Constant.secondaryWeaponType);
 
         PreferenceManager.addCash(1000);
         arsenal.BuyWeapon(wingmen);
@@ -178,6 +180,9 @@ public class MenuTests : SceneTest
         Assert.Equal(0, PlayerPreferenceManager.GetCash());
         Assert.Equal(1, PreferenceManager.GetWeaponBought(wingmen));
         Assert.True(arsenal.selectText.gameObject.activeSelf);
+        arsenal.arsenalHAndler.OnSelectButtonPressed();
+        Assert.True(arsenal.selectedIcon.activeSelf);
+        Assert.Equal(wingmen, Constant.secondaryWeaponType);
     }
 
     [Fact]

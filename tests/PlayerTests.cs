@@ -178,9 +178,13 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void LevelEnd_StopsControlsSavesCoinsFliesOffThenShowsResults()
+    public void LevelEnd_LastBossPartStopsHeldRocketsSavesCoinsFliesOffThenShowsResults()
     {
+        Constant.CURRENT_EP = 1;
+        Constant.CURRENT_LVL = 12;
+        PlayerPreferenceManager.SetHasBeenThroughGamePlayTutorial();
         Rig rig = new Rig();
+        rig.Root.controls = new Behaviour[] { rig.Move, rig.Entity.rockets };
         GameObject path = Rig.Go("Path");
         Rig.Go("P0", path);
         Rig.Go("P1", path, 240, 400);
@@ -191,14 +195,26 @@ public class PlayerTests : SceneTest
         FailCompleteUIManager panel;
         BaseBossScript boss = Rig.Go("Boss").AddComponent<BaseBossScript>();
         boss._UIManager = Rig.Results(out panel);
+        // Health 32 x 50 x percentage: the left part takes 4 rockets, the right one 8.
+        foreach (float x in new[] { 230f, 250f })
+        {
+            GameObject g = Rig.Go("Part", boss.gameObject, x, 400);
+            g.AddComponent<Rigidbody>();
+            g.AddComponent<Collider>().size = new Vector3(10, 20, 1);
+            g.AddComponent<TankPartCollision>().healthPercentage = x < 240 ? 0.025f : 0.05f;
+        }
         rig.Player.GetComponent<PlayerCollisionScript>().capturedCoins = 25;
         Engine.Step();
-        rig.Entity.mCannon.triggerOn();
+        rig.Entity.rockets.Down();
 
-        end.playAnimation(boss);
+        Engine.Step(100);
+        Assert.True(rig.Move.enabled);
+        Assert.Equal(0, PlayerPreferenceManager.GetGold());
+        Engine.Step(40);
         Assert.False(rig.Player.collider.enabled);
         Assert.False(rig.Move.enabled);
-        Assert.False(rig.Entity.mCannon.isTriggerOn);
+        foreach (Cannon pod in rig.Entity.rockets.cannons)
+            Assert.False(pod.isTriggerOn);
         Assert.Equal(25, PlayerPreferenceManager.GetGold());
 
         Engine.Step(60);
@@ -207,6 +223,7 @@ public class PlayerTests : SceneTest
         Engine.Step(50);
         Assert.True(panel.gameObject.activeSelf);
         Assert.Equal("MISSION COMPLETE", panel.Title.text);
+        Constant.CURRENT_LVL = 1;
     }
 
     static Collider Shot(bool byPlayer)

@@ -50,22 +50,31 @@ public class RewardTests : SceneTest
     }
 
     [Fact]
-    public void Rewards_DoubleTheWinAddBossXPAndPayGoldOncePerLevel()
+    public void BossLevelResults_DoubleTheWinAddBossXPAndPayGoldOncePerLevel()
     {
-        Constant.CURRENT_LVL = 4;
+        Constant.CURRENT_LVL = 12;
         Scorecard.GetInstance().AddScore(999);
         new LevelManager().generateLevelInfo();
-        Scorecard.GetInstance().AddScore(300);
-        Scorecard.GetInstance().AddXP(10);
-        RewardSystem rewards = RewardSystem.GetInstance();
-        Assert.Equal(600, rewards.GetMissionScore(true));
-        Assert.Equal(45, rewards.GetXPReward(true));
-        Assert.Equal(150, rewards.GetCashReward(true));
-        Assert.Equal(0, rewards.GetGoldReward(true));
+        PlayerPreferenceManager.SetHasBeenThroughGamePlayTutorial();
+        Enemy(300, 10).GetComponent<DeathAnimation>().AnimateDeath();
+        FailCompleteUIManager panel;
+        BaseBossScript boss = new GameObject("Boss").AddComponent<BaseBossScript>();
+        boss._UIManager = Rig.Results(out panel);
+        boss.showLevelCompleteDialoge();
+        Assert.Equal("600", panel.Score.text);
+        Assert.Equal("55", panel.XP.text);
+        Assert.Equal("150", panel.Cash.text);
+        Assert.Equal("0", panel.Gold.text);
+        Assert.Equal(0.55f, PlayerPreferenceManager.GetPercentageLevelUpBar(), 3);
+        Assert.Equal(150, PlayerPreferenceManager.GetCash());
 
         PlayerPrefs.SetInt("WorkshopTutorial", 1);
-        Assert.Equal(8, rewards.GetGoldReward(true));
-        Assert.Equal(0, rewards.GetGoldReward(true));
+        boss.showLevelCompleteDialoge();
+        Assert.Equal("8", panel.Gold.text);
+        Assert.Equal(8, PlayerPreferenceManager.GetGold());
+        boss.showLevelCompleteDialoge();
+        Assert.Equal(8, PlayerPreferenceManager.GetGold());
+        Assert.Equal(450, PlayerPreferenceManager.GetCash());
         Constant.CURRENT_LVL = 1;
     }
 }

@@ -189,7 +189,7 @@ public class WeaponTests : SceneTest
     [Fact]
     public void BonusWeaponEndsAfterItsTimeAndTheStoredLaserComesBackOnTheLeftOnly()
     {
-        PlayerPrefs.SetInt("SelectedWeapon", (int)Constant.Player_Secondary_Weapon_Type.Lazer);
+        PreferenceManager.SetSelectedWeapon(Constant.Player_Secondary_Weapon_Type.Lazer);
         GameObject heli = new GameObject("Heli");
         heli.transform.position = new Vector3(200, 100, 0);
         SecondaryCannon left = Secondary(heli, false);
@@ -260,12 +260,18 @@ public class WeaponTests : SceneTest
     }
 
     [Fact]
-    public void TurretFiresAtThePlayerOnlyWhileItsScriptSetsTheTrigger()
+    public void TurretShotsHurtThePlayerShieldFirstWhileItsScriptSetsTheTrigger()
     {
         GameObject player = new GameObject("Player");
         player.tag = Constant.TAG_PLAYER;
         player.transform.position = new Vector3(240, 100, 0);
+        player.AddComponent<Rigidbody>();
+        player.AddComponent<Collider>().size = new Vector3(20, 20, 1);
+        PlayerCollisionScript body = player.AddComponent<PlayerCollisionScript>();
+        body.maxShield = 30;
+        body.enableSheild();
         Cannon gun = Pod("Turret", new Vector3(240, 500, 0), 0);
+        gun.bulletPrefab.gameObject.AddComponent<Collider>();
         gun.isFiredByPlayer = false;
         gun.mBulletPattern = Constant.Bullet_Pattern.AIM_AND_SHOOT;
         gun.gameObject.AddComponent<GunRotationScript>();
@@ -277,6 +283,10 @@ public class WeaponTests : SceneTest
         PlayerBullet shot = GameObject.FindObjectOfType<PlayerBullet>();
         Assert.False(shot.isPlayerBullet);
         Assert.True(shot.transform.position.y < 500);
+        Engine.Step(30);
+        Assert.Equal(0, body.getCurrentSheild());
+        Assert.Equal(90, body.health);
+        Assert.DoesNotContain(GameObject.FindObjectsOfType<PlayerBullet>(), b => b.transform.position.y < 80);
 
         player.transform.position = new Vector3(240, 700, 0);
         Engine.Step(60);
