@@ -292,10 +292,11 @@ public class GamePlayTutorialManager : MonoBehaviour {
 			{
 				TutorialStatement.text = "Get in front of\nyour enemies\nto engage";
 				TutorialBox.SetActive(true);
-				// Leaving alignment clears the flag and stops the button pulse, so the rocket
-				// prompt starts again next time the player lines up.
+				// Leaving alignment clears the flag and stops the button pulse at the button's
+				// own size, so the rocket prompt starts again next time the player lines up.
 				rocketButtonEnforced = false;
 				LeanTween.cancel(RocketButton);
+				RocketButton.transform.localScale = 1f*Vector3.one;
 				if(TutorialAirEnemies[1] == null || TutorialAirEnemies[1].GetComponentInChildren<EnemyScript>().CurrentHealth <= 0)
 				{
 					if(TutorialAirEnemies[0] == null || TutorialAirEnemies[0].GetComponentInChildren<EnemyScript>().CurrentHealth <= 0)

@@ -44,15 +44,15 @@ public class GunRotationScriptMultipleCannons : MonoBehaviour {
 	private float lastAngle;
 	
 	void Update () {
+	    float frameAngle = lastAngle;
 	    foreach (var canon in canons) {
 				if (canon.mBulletPattern == Constant.Bullet_Pattern.FOLLOW) {
 						if (target != null) {
 								var angle = Constant.getAngle (target.transform.position, transform.position);
-								var newAngle = Mathf.MoveTowardsAngle (lastAngle, Mathf.Rad2Deg * angle, tolerance * Time.deltaTime);
+								var newAngle = Mathf.MoveTowardsAngle (frameAngle, Mathf.Rad2Deg * angle, tolerance * Time.deltaTime);
 
-								// Each FOLLOW cannon gets the same newAngle, and lastAngle moves
-								// on after each, so with several FOLLOW cannons the gun turns more
-								// than once per frame.
+								// Each FOLLOW cannon steps from the frame's starting angle, so
+								// the gun turns once per frame however many FOLLOW cannons it has.
 								if (newAngle > TriggerOffAngle) {
 										canon.triggerOff ();
 								} else {

@@ -241,7 +241,7 @@ public class JoystickMovement : MonoBehaviour {
 			{
 				pos.x = pos.x + horizontalMovement;
 				pos.y = pos.y + verticalMovement;
-				transform.position = pos;
+				transform.localPosition = pos;
 			}
 		}
 	}

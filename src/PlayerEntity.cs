@@ -181,7 +181,7 @@ public class PlayerEntity : Entity {
 
 	/// <summary>
 	/// Slot i maps to SlotType value i, and to the i-th child of "ExtraSlots"; each bomb slot
-	/// raises BombCount by one, each missile slot adds a cannon.
+	/// raises BombCount by one, each missile slot adds a cannon when a rocket is selected.
 	/// </summary>
 	void EnableAndSetExtraPods(GameObject helicopter,int numSlots, StoreUIManager.StoreHeliType selected)
 	{
@@ -191,7 +191,7 @@ public class PlayerEntity : Entity {
 		{
 		 if(PlayerPreferenceManager.GetExtraSlot((WorkshopUIManager.SlotType)System.Enum.ToObject(typeof(WorkshopUIManager.SlotType),i))==WorkshopUIManager.ExtraSlot.BOMB)
 		 	BombCount++;
-		 else if(PlayerPreferenceManager.GetExtraSlot((WorkshopUIManager.SlotType)System.Enum.ToObject(typeof(WorkshopUIManager.SlotType),i))==WorkshopUIManager.ExtraSlot.MISSLE)
+		 else if(PlayerPreferenceManager.GetExtraSlot((WorkshopUIManager.SlotType)System.Enum.ToObject(typeof(WorkshopUIManager.SlotType),i))==WorkshopUIManager.ExtraSlot.MISSLE && PlayerPreferenceManager.GetSelectedRocket() != WorkshopUIManager.RocketType.NONE)
 		 {
 		 	// A missile slot must have a matching child at index i under "ExtraSlots", in slot
 		 	// order.
@@ -263,7 +263,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else
+			else if(rocketSprite != null)
 			{
 				int i =0;
 				GameObject rocket = Instantiate(rocketSprite,Apache_MissleExtraSlot[i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -282,7 +282,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE){
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE && rocketSprite != null){
 				int i= 1;
 				GameObject rocket = Instantiate(rocketSprite,Apache_MissleExtraSlot[i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[3];
@@ -302,7 +302,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT3) == WorkshopUIManager.ExtraSlot.MISSLE){
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT3) == WorkshopUIManager.ExtraSlot.MISSLE && rocketSprite != null){
 				int i=2;
 				GameObject rocket = Instantiate(rocketSprite,Apache_MissleExtraSlot[i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[3];
@@ -321,7 +321,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT4) == WorkshopUIManager.ExtraSlot.MISSLE){
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT4) == WorkshopUIManager.ExtraSlot.MISSLE && rocketSprite != null){
 				int i=3;
 				GameObject rocket = Instantiate(rocketSprite,Apache_MissleExtraSlot[i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[3];
@@ -357,7 +357,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else
+			else if(rocketSprite != null)
 			{
 				int i =0;
 				GameObject rocket = Instantiate(rocketSprite,Kawasaki_MissleExtraSlot[i].transform.position, Kawasaki_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -377,7 +377,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE){
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE && rocketSprite != null){
 				int i= 1;
 				GameObject rocket = Instantiate(rocketSprite, Kawasaki_MissleExtraSlot[i].transform.position, Kawasaki_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[1];
@@ -412,7 +412,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else
+			else if(rocketSprite != null)
 			{
 				int i =0;
 				GameObject rocket = Instantiate(rocketSprite,Hind_MissleExtraSlot[i].transform.position, Hind_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -434,7 +434,7 @@ public class PlayerEntity : Entity {
 				
 				DynamicWeapons.Add(bomb);
 			}
-			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE){
+			else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.MISSLE && rocketSprite != null){
 				int i= 1;
 				GameObject rocket = Instantiate(rocketSprite,Hind_MissleExtraSlot[i].transform.position, Hind_MissleExtraSlot[i].transform.rotation) as GameObject;
 				rocket.transform.parent = HeliParent[2];

@@ -214,7 +214,8 @@ public class SecondaryCannon : MonoBehaviour
 
 		    isBonusActive = true;
 
-			//set a timer
+			//set a timer; a later pickup replaces the earlier one's
+			CancelInvoke("disableSecondaryWeapon");
 			Invoke("disableSecondaryWeapon",bonusTimeSpan);
 		}
 	
@@ -227,6 +228,12 @@ public class SecondaryCannon : MonoBehaviour
 	private void disableSecondaryWeapon()
 	{
 	
+		// A bonus laser goes back to the pool with its bonus.
+		if(laserInstace != null)
+		{
+			laserInstace.Recycle();
+			laserInstace = null;
+		}
 		if(Constant.secondaryWeaponType != Constant.Player_Secondary_Weapon_Type.None)
 		{
 			
@@ -257,12 +264,13 @@ public class SecondaryCannon : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The first shot waits startDelay seconds.
+	/// The first shot waits startDelay seconds; a shot still pending is dropped, so one loop runs.
 	/// </summary>
 	public void triggerOn()
 	{
 		isTriggerOn = true;
 
+		CancelInvoke("Fire");
 		Invoke("Fire",startDelay);
 	}
 	
@@ -750,7 +758,7 @@ public class SecondaryCannon : MonoBehaviour
 	//mostly used for boss
 	public GameObject getLaserObject()
 	{
-		return LaserObject;
+		return laserInstace != null ? laserInstace.gameObject : null;
 	}
 
 

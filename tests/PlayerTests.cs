@@ -92,6 +92,8 @@ internal class Rig
         Entity.Apache_RegularSlot = Slots(Entity.helicopters[3], "Regular");
         Entity.Apache_MissleExtraSlot = Slots(Entity.helicopters[3], "Missiles");
         Entity.Apache_BombExtraSlot = Slots(Entity.helicopters[3], "Bombs");
+        Entity.Kawasaki_RegularSlot = Slots(Entity.helicopters[1], "Regular");
+        Entity.Kawasaki_MissleExtraSlot = Slots(Entity.helicopters[1], "Missiles");
 
         Move = Player.AddComponent<JoystickMovement>();
         Move._Joystick = stick;
@@ -133,6 +135,27 @@ public class PlayerTests : SceneTest
         // 4 regular rockets, slot 1 rocket, slot 2 bomb, slot 4 rocket: the empty slot 3 gets no model.
         Assert.Equal(7, rig.Entity.DynamicWeapons.Count);
         Assert.False(rig.Entity.DynamicWeapons[0].transform.FindChild("Fire Spray").gameObject.activeSelf);
+
+        // With no rocket chosen, missile slots get neither a cannon nor a model; the bomb stays.
+        Engine.Reset();
+        PlayerPrefs.SetInt("SelectedRocket", (int)WorkshopUIManager.RocketType.NONE);
+        PlayerPreferenceManager.SetSelectedHelicopter(StoreUIManager.StoreHeliType.APACHE);
+        for (int i = 0; i < 4; i++)
+            PlayerPrefs.SetInt("ExtraSlot" + (WorkshopUIManager.SlotType)i, (int)loadout[i]);
+        rig = new Rig();
+        Engine.Step();
+        Assert.Empty(rig.Entity.rockets.cannons);
+        Assert.Single(rig.Entity.DynamicWeapons);
+        Assert.True(rig.Entity.HasBombs());
+
+        // A Kawasaki with a rocket in slot 1 and slot 2 empty: 4 regular rockets and slot 1's.
+        Engine.Reset();
+        PlayerPreferenceManager.SetSelectedHelicopter(StoreUIManager.StoreHeliType.KAWASAKI);
+        PlayerPrefs.SetInt("ExtraSlot" + WorkshopUIManager.SlotType.SLOT1, (int)WorkshopUIManager.ExtraSlot.MISSLE);
+        rig = new Rig();
+        Engine.Step();
+        Assert.Equal(3, rig.Entity.rockets.cannons.Count);
+        Assert.Equal(5, rig.Entity.DynamicWeapons.Count);
     }
 
     [Fact]
@@ -175,6 +198,13 @@ public class PlayerTests : SceneTest
         rig.Entity.maxPosLimits = new Vector2(460, 700);
         rig.Entity.setMovement(1000, -1000);
         Assert.Equal(new Vector3(460, 50, 0), rig.Player.transform.localPosition);
+
+        // Carried by a parent 100 above, a drag moves it within the parent, at the same height.
+        rig.Player.transform.parent = Rig.Go("Carrier", null, 0, 100).transform;
+        Input.SetAxis("Horizontal", -1);
+        Engine.Step(2);
+        Assert.Equal(50, rig.Player.transform.position.y, 3);
+        Assert.True(rig.Player.transform.position.x < 460);
     }
 
     [Fact]

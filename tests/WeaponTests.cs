@@ -213,10 +213,25 @@ public class WeaponTests : SceneTest
                 Assert.True(shot.transform.position.y >= 100);
             }
         }
+        // A twin laser picked up 2 s into the tracker's bonus lasts its own 5 s, and its beam goes with it.
+        left.LaserPrefab = Shot<PlayerBullet>("Laser", 1);
+        left.applySecondaryWEaponUpgrades(Constant.Player_Secondary_Weapon_Type.TwinLaser);
         Engine.Step(160);
+        Assert.Equal(Constant.Player_Secondary_Weapon_Type.TwinLaser, left.mWeaponType);
+        GameObject beam = left.laserInstace.gameObject;
+        Assert.True(beam.activeSelf);
+        Assert.False(right.isTriggerOn);
+        Engine.Step(100);
         Assert.Equal(Constant.Player_Secondary_Weapon_Type.Lazer, left.mWeaponType);
         Assert.True(left.isTriggerOn);
-        Assert.False(right.isTriggerOn);
+        Assert.True(beam == null);
+
+        // Off and on again before the pending shot: one loop, first shot after the start delay, then 10 a second.
+        left.triggerOff();
+        left.triggerOn();
+        ShotCounter.Spawned = 0;
+        Engine.Step(100);
+        Assert.InRange(ShotCounter.Spawned, 20, 22);
     }
 
     static SecondaryCannon Secondary(GameObject heli, bool rightSide)

@@ -176,6 +176,11 @@ namespace UnityEngine
             invokes.Add((target, method, clock + delay));
         }
 
+        internal static void CancelInvoke(MonoBehaviour target, string method)
+        {
+            invokes.RemoveAll(call => call.target == target && call.method == method);
+        }
+
         /// <summary>Awake, then OnEnable when active and enabled: what a new component on a live object gets.</summary>
         internal static void Wake(Component c)
         {

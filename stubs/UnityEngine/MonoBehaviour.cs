@@ -13,6 +13,12 @@ namespace UnityEngine
             Engine.Schedule(this, methodName, time);
         }
 
+        /// <summary>Drops this script's pending calls of the method.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
+        }
+
         /// <summary>Runs the routine to its first yield at once; the frame loop resumes it.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
