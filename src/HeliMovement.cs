@@ -47,11 +47,11 @@ public class HeliMovement : MonoBehaviour {
 		transform.Rotate (Vector3.up, Speed * Time.deltaTime*Input.GetAxis("Horizontal") * -1);
 		// rotation.y is a quaternion part, not degrees; this value times StrafeAngle is only an
 		// approximate limit for small angles.
-		if(transform.rotation.y > 0.017453292f * StrafeAngle)
+		if(transform.rotation.y > Mathf.Deg2Rad * StrafeAngle)
 		{
 			transform.rotation = Quaternion.AngleAxis(StrafeAngle, Vector3.up);
 		}
-		if(transform.rotation.y <  -0.017453292f * StrafeAngle)
+		if(transform.rotation.y <  -Mathf.Deg2Rad * StrafeAngle)
 		{
 			transform.rotation = Quaternion.AngleAxis(-1 * StrafeAngle, Vector3.up);
 		}

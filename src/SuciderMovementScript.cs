@@ -78,12 +78,12 @@ public class SuciderMovementScript : Entity {
 			}
 			gameObject.transform.Translate(new Vector3 (X_SPEED * Time.deltaTime * SPEED_MULTIPLIER,0,0));
 
-			// 57.29578 converts radians to degrees. MoveTowardsAngle limits each frame's turn, so
-			// the enemy homes in gradually rather than snapping.
+			// MoveTowardsAngle limits each frame's turn, so the enemy homes in gradually rather
+			// than snapping.
 			float angle = (float)Constant.getAngle(TargetPlane.transform.position,transform.position);
 			
 			float adjustangle = lastAngle;
-			adjustangle = Mathf.MoveTowardsAngle (lastAngle, (57.29578f * angle), tolerance*Time.deltaTime);
+			adjustangle = Mathf.MoveTowardsAngle (lastAngle, (Mathf.Rad2Deg * angle), tolerance*Time.deltaTime);
 			
 			transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, adjustangle));
 			
@@ -97,7 +97,7 @@ public class SuciderMovementScript : Entity {
 
 	void calculateProjectile(){
 		float angle = (float)Constant.getAngle(TargetPlane.transform.position,transform.position);
-		float corectAngle = 57.29578f*angle;
+		float corectAngle = Mathf.Rad2Deg*angle;
 		transform.localRotation = Quaternion.Euler (new Vector3(0,0,corectAngle));
 		lastAngle = corectAngle;
 	}
