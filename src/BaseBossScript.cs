@@ -32,6 +32,6 @@ public class BaseBossScript : MonoBehaviour
     public void showLevelCompleteDialoge()
     {
         RewardSystem rewards = RewardSystem.GetInstance();
-        _UIManager.GotoFailComplete(rewards.GetMissionScore(true), 0, 0, 0, rewards.GetXPReward(true), rewards.GetGoldReward(true), rewards.GetCashReward(true), global::FailCompleteUIManager.WinFailContext.WIN);
+        _UIManager.GotoFailComplete(rewards.GetMissionScore(true), 0, 0, 0, rewards.GetXPReward(true), rewards.GetGoldReward(true), rewards.GetCashReward(true), FailCompleteUIManager.WinFailContext.WIN);
     }
 }

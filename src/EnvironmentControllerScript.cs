@@ -173,7 +173,7 @@ public class EnvironmentControllerScript : MonoBehaviour
 			// occupied are skipped.
 			pointDef = findGOByName(pointList, "ground");
 
-			if((bool)pointDef)
+			if(pointDef)
 			{
 				GameObject unit	= ObjectPool.Spawn<EnemyScript>(def.enemyPrefab).gameObject;
 				unit.transform.parent=pointDef.transform;

@@ -91,7 +91,7 @@ public class GamePlayTutorialManager : MonoBehaviour {
 			PlayerPreferenceManager.SetHasBeenThroughGamePlayTutorial();
 			// The tutorial ends by showing the win screen with the tutorial reward values and zero
 			// for the three middle counts.
-			_UIManager.GotoFailComplete(RewardSystem.GetInstance().GetMissionScore(true), 0, 0, 0, RewardSystem.GetInstance().GetXPReward(true), RewardSystem.GetInstance().GetGoldReward(true), RewardSystem.GetInstance().GetCashReward(true), global::FailCompleteUIManager.WinFailContext.WIN);
+			_UIManager.GotoFailComplete(RewardSystem.GetInstance().GetMissionScore(true), 0, 0, 0, RewardSystem.GetInstance().GetXPReward(true), RewardSystem.GetInstance().GetGoldReward(true), RewardSystem.GetInstance().GetCashReward(true), FailCompleteUIManager.WinFailContext.WIN);
 			TutorialCompleteNextButtonEnforcer.SetActive(true);
 
 			LeanTween.scale(NextButton, NextButton.transform.localScale*AnimationScale, AnimationSpeed).setLoopPingPong();

@@ -20,7 +20,7 @@ public class GunPlanarRotation : MonoBehaviour {
 	{
 		// Tick/Clock runs from 0 to 1 over Rotationtime seconds, then the two angles swap, so the
 		// gun sweeps back and forth.
-		transform.localRotation = Quaternion.Lerp(Quaternion.Euler(Rotation1), Quaternion.Euler(Rotation2), (float)Tick/Clock);
+		transform.localRotation = Quaternion.Lerp(Quaternion.Euler(Rotation1), Quaternion.Euler(Rotation2), Tick/Clock);
 		Tick += Time.deltaTime;
 		if(Tick >= Clock)
 		{

@@ -461,7 +461,7 @@ public class SecondaryCannon : MonoBehaviour
 	{
 		// Each volley advances the base angle, wrapped to [0, 360).
 		angleOfFire = (angleOfFire + spiralOrWaveRotationSpeed) % 360 ;
-		float bulletsCount 	= (float) numberOfBullets;
+		float bulletsCount 	= numberOfBullets;
 		// Bullets are spread evenly, e.g. 4 bullets gives 90 degrees apart.
 		float currentAngle 	= (360/bulletsCount);
 
@@ -511,7 +511,7 @@ public class SecondaryCannon : MonoBehaviour
 	
 	private void circularFire()
 	{
-		float bulletsCount 	= (float) numberOfBullets;
+		float bulletsCount 	= numberOfBullets;
 		float currentAngle 	= (360/bulletsCount); 
 		
 		for(int i = 0; i < bulletsCount; i ++)

@@ -55,8 +55,7 @@ public class SuciderMovementScript : Entity {
 			{
 				if(!initailOutOfBounds)
 				{
-					SuciderMovementScript tmpSUCIDER = this;
-					tmpSUCIDER.Recycle();
+					this.Recycle();
 				}
 			}
 			else
@@ -80,10 +79,9 @@ public class SuciderMovementScript : Entity {
 
 			// MoveTowardsAngle limits each frame's turn, so the enemy homes in gradually rather
 			// than snapping.
-			float angle = (float)Constant.getAngle(TargetPlane.transform.position,transform.position);
+			float angle = Constant.getAngle(TargetPlane.transform.position,transform.position);
 			
-			float adjustangle = lastAngle;
-			adjustangle = Mathf.MoveTowardsAngle (lastAngle, (Mathf.Rad2Deg * angle), tolerance*Time.deltaTime);
+			float adjustangle = Mathf.MoveTowardsAngle (lastAngle, (Mathf.Rad2Deg * angle), tolerance*Time.deltaTime);
 			
 			transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, adjustangle));
 			
@@ -96,7 +94,7 @@ public class SuciderMovementScript : Entity {
 	}
 
 	void calculateProjectile(){
-		float angle = (float)Constant.getAngle(TargetPlane.transform.position,transform.position);
+		float angle = Constant.getAngle(TargetPlane.transform.position,transform.position);
 		float corectAngle = Mathf.Rad2Deg*angle;
 		transform.localRotation = Quaternion.Euler (new Vector3(0,0,corectAngle));
 		lastAngle = corectAngle;
