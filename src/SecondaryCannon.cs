@@ -529,7 +529,7 @@ public class SecondaryCannon : MonoBehaviour
 	/// </summary>
 	private void followFire()
 	{
-		GameObject player = null;
+		GameObject target = null;
 		
 		if(isFiredByPlayer)
 		{
@@ -542,16 +542,16 @@ public class SecondaryCannon : MonoBehaviour
 				if(enemies[i].transform.position.y < 800f)//dont do visible to eyes since also used by ai in background
 				{
 					
-					if(player == null)
+					if(target == null)
 					{
-						player = enemies[i];
+						target = enemies[i];
 					}else{
 						
 						// After the first candidate, a target only replaces it if it is above the
 						// cannon and closer.
-						if(enemies[i].transform.position.y > this.transform.position.y && Vector3.Distance(transform.position,player.transform.position) > Vector3.Distance(transform.position,enemies[i].transform.position) )
+						if(enemies[i].transform.position.y > this.transform.position.y && Vector3.Distance(transform.position,target.transform.position) > Vector3.Distance(transform.position,enemies[i].transform.position) )
 						{
-							player = enemies[i];
+							target = enemies[i];
 						}
 					}
 					
@@ -559,7 +559,7 @@ public class SecondaryCannon : MonoBehaviour
 			}//end for
 			
 			//search boss parts if there are no enemies
-			if(player == null)
+			if(target == null)
 			{
 				enemies	 = GameObject.FindGameObjectsWithTag("BossPart");
 				
@@ -567,14 +567,14 @@ public class SecondaryCannon : MonoBehaviour
 				{
 					if(enemies[i].transform.position.y < 800f)
 					{
-						if(player == null)
+						if(target == null)
 						{
-							player = enemies[i];
+							target = enemies[i];
 						}else{
 							
-							if(enemies[i].transform.position.y > this.transform.position.y && Vector3.Distance(transform.position,player.transform.position) > Vector3.Distance(transform.position,enemies[i].transform.position))
+							if(enemies[i].transform.position.y > this.transform.position.y && Vector3.Distance(transform.position,target.transform.position) > Vector3.Distance(transform.position,enemies[i].transform.position))
 							{
-								player = enemies[i];
+								target = enemies[i];
 							}
 						}
 						
@@ -583,13 +583,13 @@ public class SecondaryCannon : MonoBehaviour
 			}//end boss check
 			
 		}else{
-			player = GameObject.FindGameObjectWithTag("Player");
+			target = GameObject.FindGameObjectWithTag("Player");
 		}//end if is fired by player
 		
 		
 		PlayerBullet bullet = getBullet(this.gameObject.transform.position);
 		// With no target found, null is passed as the follow target.
-		bullet.startFollowShot(player,bulletSpeed,followShotTolerance);
+		bullet.startFollowShot(target,bulletSpeed,followShotTolerance);
 	}//end method
 	
 	private void straightDoubleFire()

@@ -140,8 +140,7 @@ public class StoreUIManager : UIManagerComponent {
 		ShowHeli();
 		HighLight();
 		UpdateAttributes();
-		var currentLvl=PlayerPreferenceManager.Getlevel();
-		var cash= PlayerPreferenceManager.GetGold();
+		var gold= PlayerPreferenceManager.GetGold();
 		var attribute=HeliAttributeDictionary[SelectedHeli];
 		
 		// Owned wins over every other check, so an owned heli shows Select even if the level is
@@ -158,7 +157,7 @@ public class StoreUIManager : UIManagerComponent {
 			ProblemStatement.gameObject.SetActive(true);
 			SelectButton.SetActive(false);
 		}
-		else if(attribute.PRICE>cash)
+		else if(attribute.PRICE>gold)
 		{
 			BuyButton.SetActive(true);
 			ProblemStatement.gameObject.SetActive(false);
