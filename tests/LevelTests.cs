@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 (scrolling ground) and 16 (enemies).</summary>
+/// <summary>The scrolling ground and the enemies.</summary>
 public class LevelTests : SceneTest
 {
     static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0)

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-7: launch, top bar, helicopter store, arsenal, discount, fuel pop-up, episodes.</summary>
+/// <summary>Launch, top bar, helicopter store, arsenal, discount, fuel pop-up, episodes.</summary>
 public class MenuTests : SceneTest
 {
     /// <summary>A live object with T, its unset public object fields filled as the scene would.</summary>

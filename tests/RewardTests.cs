@@ -2,7 +2,7 @@ using AssemblyCSharp;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: kills, score and rewards.</summary>
+/// <summary>Kills, score and rewards.</summary>
 public class RewardTests : SceneTest
 {
     static EnemyScript Enemy(int score, int xp)

@@ -14,7 +14,7 @@ public class ShotCounter : MonoBehaviour
     }
 }
 
-/// <summary>Jobs 10-13: rockets, bombs, pickups and secondary weapons, on the game's own scripts.</summary>
+/// <summary>Rockets, bombs, pickups and secondary weapons, on the game's own scripts.</summary>
 public class WeaponTests : SceneTest
 {
     public WeaponTests()
