@@ -168,10 +168,9 @@ public class EnvironmentControllerScript : MonoBehaviour
 		{
 
 			EnemyDefinition def	=	mEnemies.Dequeue();
-			GameObject pointDef	=	null;
 			// Takes the first point named "ground" that has no child, so points that are already
 			// occupied are skipped.
-			pointDef = findGOByName(pointList, "ground");
+			GameObject pointDef	=	findGOByName(pointList, "ground");
 
 			if(pointDef)
 			{

@@ -91,7 +91,6 @@ public class PlayerEntity : Entity {
 		// Index into helicopters and HeliParent per type: 0 LITTLEBIRD, 1 KAWASAKI, 2 HIND, 3
 		// APACHE; the arrays must keep this order.
 		StoreUIManager.StoreHeliType selectedHeli = Constant.CachedSelectedHeli;
-		Cannon rocketBay = mCannon;
 		switch(selectedHeli)
 		{
 			case StoreUIManager.StoreHeliType.HIND:
@@ -220,8 +219,6 @@ public class PlayerEntity : Entity {
 			DynamicWeapons.Clear();
 		}
 		
-		StoreUIManager.StoreHeliType selectedHeli = heli;
-		
 //		Instantiate the required helicopter weaponry
 		GameObject bombSprite=null, rocketSprite=null;
 		// Bomb and rocket models are picked by enum value like the fired prefabs; both stay null
@@ -231,7 +228,7 @@ public class PlayerEntity : Entity {
 		if(PlayerPreferenceManager.GetSelectedRocket()!=WorkshopUIManager.RocketType.NONE)
 			rocketSprite = misslePrefabs[(int)PlayerPreferenceManager.GetSelectedRocket()].gameObject;
 		
-		switch(selectedHeli)
+		switch(heli)
 		{
 		case StoreUIManager.StoreHeliType.APACHE:
 			for(int i=0;i<Apache_RegularSlot.Length;i++)
